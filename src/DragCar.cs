@@ -32,8 +32,8 @@ public class DragCar : MonoBehaviour {
 		prl=rl.GetComponentInChildren<ParticleSystem>();
 		prr=rr.GetComponentInChildren<ParticleSystem>();
 		// Each gear's top speed grows as (i+1)*(i+3), scaled so the last gear reaches maxspeed;
-		// with gearcount 4 and maxspeed 240, maxperg is 240/80/6 = 0.5 and the tops are 30, 60,
-		// 90, 120.
+		// with gearcount 4 and maxspeed 240, maxperg is 240/80/6 = 0.5 and the tops are 30, 80,
+		// 150, 240.
 		float maxperg=maxspeed/(gearcount*20)/(gearcount+2);
 		gearratios=new float[gearcount];
 		for (int i = 0; i < gearratios.Length; i++)
@@ -230,11 +230,8 @@ public class DragCar : MonoBehaviour {
 		foreach (Transform a in ana)
 		{
 			if(a.name.ToUpper().Contains(ismi.ToUpper()) ) return a;
-			foreach (Transform b in a)
-			{
-				Transform s =buliçinde(b,ismi);
-				if(s!=null) return s;
-			}
+			Transform s =buliçinde(a,ismi);
+			if(s!=null) return s;
 		}
 		return null;
 	}
