@@ -75,9 +75,9 @@ public class DragCar : MonoBehaviour {
 				chassisRot.x=Mathf.Max(0,(bspeed-30)/150f)*Mathf.Sin(Time.time*30);
 				bspeed=Mathf.Lerp(bspeed,-1f,Time.deltaTime*2);
 			}else{ 
-				chassisRot.x=Mathf.LerpAngle(chassisRot.z,0f,Time.deltaTime);
+				chassisRot.x=Mathf.LerpAngle(chassisRot.x,0f,Time.deltaTime);
 			}
-			chassisRot.y=Mathf.LerpAngle(chassisRot.z,0f,Time.deltaTime);
+			chassisRot.y=Mathf.LerpAngle(chassisRot.y,0f,Time.deltaTime);
 			chassis.localEulerAngles=chassisRot;
 
             // Below 70% of the previous gear's top speed the torque is halved, so shifting up too

@@ -72,10 +72,11 @@ public class Money : MonoBehaviour {
 	}
 
 	public static int GetMoney(){
-		if(instance){
+		if(instance && instance.preload){
 			return instance.money;
 		}else{ 
-			return PlayerPrefs.GetInt("money",0);
+			// A non-preload instance holds only what Save has not stored yet.
+			return PlayerPrefs.GetInt("money",0)+(instance ? instance.money : 0);
 		}
 	}
 

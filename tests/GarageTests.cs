@@ -52,6 +52,7 @@ public class GarageTests : SceneTest {
 		Money.AddMoney(20);
 		Assert.Equal(170, PlayerPrefs.GetInt("money"));
 		Assert.Equal(0, money.money);
+		Assert.Equal(170, Money.GetMoney());
 	}
 
 	static Vehicle ForSale(int saved, int price) {
