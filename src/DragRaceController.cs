@@ -33,9 +33,9 @@ public class DragRaceController : MonoBehaviour {
 
             // The rev needle reads speed as a fraction of the current gear's top, and brake speed
             // adds at most 1.
-            float retmeter = (car.carspeed+(car.bspeed/300))/car.gearratios[car.currgear];
-			irot.z=Mathf.LerpAngle(irot.z, minrot+(retmeter*(maxrot-minrot)) ,Time.deltaTime*2);
-			car.engine.pitch=1+retmeter*1.5f;
+            float revmeter = (car.carspeed+(car.bspeed/300))/car.gearratios[car.currgear];
+			irot.z=Mathf.LerpAngle(irot.z, minrot+(revmeter*(maxrot-minrot)) ,Time.deltaTime*2);
+			car.engine.pitch=1+revmeter*1.5f;
 			ibre.transform.eulerAngles=irot;
 			irot=speedometer.transform.eulerAngles;
 			// The speedometer maps 0 to 360 onto 80 through -180 degrees.
@@ -62,8 +62,8 @@ public class DragRaceController : MonoBehaviour {
 
 			// The needle angle, taken relative to the strip, counts as in the zone when it falls
 			// within the strip's filled arc.
-			float iddd=ibre.transform.localEulerAngles.z-89-serit.transform.localEulerAngles.z;
-			if(iddd< (serit.fillAmount*360) && iddd>0){
+			float zoneangle=ibre.transform.localEulerAngles.z-89-serit.transform.localEulerAngles.z;
+			if(zoneangle< (serit.fillAmount*360) && zoneangle>0){
 				car.burnout+=1f*Time.deltaTime; 
 			}
 			car.engine.pitch=1+throttle*1.5f;
@@ -100,11 +100,11 @@ public class DragRaceController : MonoBehaviour {
         // The player cannot shift past the last gear.
         if (car.gearcount <= car.currgear + 1) return;
         car.currgear++;
-		float idle =ibre.transform.localEulerAngles.z-89-serit.transform.localEulerAngles.z;
+		float zoneangle =ibre.transform.localEulerAngles.z-89-serit.transform.localEulerAngles.z;
 		// A shift inside the zone earns a speed bonus, and one within 2.5 degrees of the zone
 		// start earns the bigger one.
-		if(idle< (serit.fillAmount*360) && idle>0) {
-            if(idle<2.5f){ 
+		if(zoneangle< (serit.fillAmount*360) && zoneangle>0) {
+            if(zoneangle<2.5f){ 
                 greatshift.gameObject.SetActive(true);
                  car.carspeed+=2;
             
@@ -115,7 +115,7 @@ public class DragRaceController : MonoBehaviour {
        
 
           }
-        Debug.LogError(idle);
+        Debug.LogError(zoneangle);
 		// The zone narrows a little on every shift.
 		serit.fillAmount-=.06f/car.gearcount;
 
