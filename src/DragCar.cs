@@ -165,9 +165,9 @@ public class DragCar : MonoBehaviour {
 			if(bspeed>30){
 				prl.Play();
 				prr.Play();
-				float currdriftt=Mathf.Lerp(currdrift,drift+2f,Time.deltaTime*3f);
-				transform.RotateAround(onpos,Vector3.up,currdriftt-currdrift);
-                currdrift = currdriftt;
+				float nextdrift=Mathf.Lerp(currdrift,drift+2f,Time.deltaTime*3f);
+				transform.RotateAround(onpos,Vector3.up,nextdrift-currdrift);
+                currdrift = nextdrift;
                 if (currdrift >= drift)
                 {
                     drift = Random.Range(2, 10) * -1;
