@@ -64,20 +64,20 @@ public class KepceUcu : MonoBehaviour {
 				return;
 			}
 
-            float addr = Time.fixedDeltaTime * 30 * coef;
+            float step = Time.fixedDeltaTime * 30 * coef;
 			
             // The rotation is always about the world up axis, whatever rotAxis says; rotAxis only
             // chooses which component getValue reads.
-            transform.Rotate(Vector3.up, addr*multiplier, Space.World);
-			value+=addr;
+            transform.Rotate(Vector3.up, step*multiplier, Space.World);
+			value+=step;
         }
         else if (animate)
         {
 			// With no input, animate makes the part swing back and forth between minValue and
 			// maxValue.
-			float addit=(animIn?1:-1) * Time.fixedDeltaTime * 30;
-            transform.Rotate(Vector3.up, addit*multiplier, Space.World);
-			value+=addit;
+			float step=(animIn?1:-1) * Time.fixedDeltaTime * 30;
+            transform.Rotate(Vector3.up, step*multiplier, Space.World);
+			value+=step;
 			if(value<minValue){ 
 				animIn=true;
 			}else if(value>maxValue){
