@@ -7,7 +7,7 @@ public class DontDestroyPlayer : MonoBehaviour, IEventSystemHandler, IPointerCli
 	{
 		// Every click adds another LevelHelper to the Player, and the Player is kept across scene
 		// loads.
-		LevelHelper lh= GameObject.FindGameObjectWithTag("Player").AddComponent<LevelHelper>();
+		GameObject.FindGameObjectWithTag("Player").AddComponent<LevelHelper>();
 		Debug.Log("player found"+GameObject.FindGameObjectWithTag("Player").name);
 		DontDestroyOnLoad(GameObject.FindGameObjectWithTag("Player"));
 	}
